@@ -1,0 +1,7 @@
+using System;
+
+/// <summary>
+/// The values are fixed integers from 0 to 6.
+/// </summary>
+[System.Serializable]
+public enum ControlState : int { WaitingForFirstTouch = 0, WaitingForSecondTouch = 1, MovingCharacter = 2, WaitingForMovement = 3, ZoomingCamera = 4, RotatingCamera = 5, WaitingForNoFingers = 6, }
