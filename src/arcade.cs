@@ -286,6 +286,19 @@ if(start){
 	aim.aimOnly = false;
 	}
 }
+
+// Shown once GameOver has waited and stored the best, in the style of practice's end screen.
+if(gameOver && !gameOverWait){
+	GUI.Box((new Rect(0,0,Screen.width,Screen.height)),"");
+	GUILayout.BeginArea(new Rect(Screen.width * 0.3f,Screen.height * 0.2f,Screen.width * 0.4f,Screen.height * 0.6f));
+	GUILayout.Label("Your score " + totalClays);
+	GUILayout.Label("Previous Best " + arcadeHighScore);
+	if (GUILayout.Button("Main Menu"))
+		Application.LoadLevel(0);
+	if (GUILayout.Button("Restart"))
+		Application.LoadLevel(3);
+	GUILayout.EndArea();
+}
 }
 
 public void AddTime(){
