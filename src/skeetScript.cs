@@ -59,8 +59,8 @@ public class skeetScript : MonoBehaviour {
 		stand = 0;
 		endGame = false;
 		difficultyMenu = true;
-		LoadScores();
 		gameSetup.gameMode = "Skeet";
+		LoadScores();
 	}
 
 	public virtual void StartGame(){
