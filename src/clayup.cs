@@ -11,13 +11,15 @@ public void FixedUpdate () {
 }
 
 	/// <summary>
-	/// Hides the clay one physics step after the emitter starts.
+	/// Hides the clay one physics step after the emitter starts, then removes it, so a clay that
+	/// was hit never lands as a miss.
 	/// </summary>
 	public IEnumerator Die () {
 	particleEmitter.emit = true;
 	rigidbody.drag = 10;
 	yield return new WaitForFixedUpdate ();
 	renderer.enabled = false;
+	Destroy (gameObject);
 	}
 
 
