@@ -119,14 +119,25 @@ namespace UnityEngine
 		{
 			foreach (var r in routines.ToArray())
 			{
-				var wait = r.steps.Current;
-				bool ready = r.frame < frame && (wait is WaitForFixedUpdate ? fixedStep : !fixedStep
-					&& (!(wait is WaitForSeconds) || Time.time >= r.until - 1e-4f) && (!(wait is WWW www) || www.isDone));
+				bool ready = Ready(r, fixedStep);
 				if (r.owner.gameObject.destroyed || ready)
 				{
 					routines.Remove(r);
 					if (ready) Step(r);
 				}
+			}
+		}
+
+		// A wait ends no sooner than the next frame: WaitForFixedUpdate after the physics step, the others after Update.
+		static bool Ready(Routine r, bool fixedStep)
+		{
+			if (r.frame == frame) return false;
+			switch (r.steps.Current)
+			{
+				case WaitForFixedUpdate _: return fixedStep;
+				case WaitForSeconds _: return !fixedStep && Time.time >= r.until - 1e-4f;
+				case WWW www: return !fixedStep && www.isDone;
+				default: return !fixedStep;
 			}
 		}
 	}

@@ -22,7 +22,7 @@ namespace UnityEngine
 			var clone = new GameObject(source.name + "(Clone)") { layer = source.layer };
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
-			foreach (var c in source.components.Skip(1))
+			foreach (var c in source.components.Skip(1)) // the clone has a Transform of its own
 			{
 				var copy = c.Clone();
 				copy.gameObject = clone;

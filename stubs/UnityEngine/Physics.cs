@@ -14,10 +14,10 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public float drag;
 		public float angularDrag = 0.05f;
-		public float mass = 1;
 
-		public void AddForce(Vector3 force) => velocity += force * (Time.deltaTime / mass);
-		public void AddRelativeTorque(Vector3 torque) => angularVelocity += transform.rotation * torque * (Time.deltaTime / mass);
+		// A body of unit mass: a force changes the velocity over one step.
+		public void AddForce(Vector3 force) => velocity += force * Time.deltaTime;
+		public void AddRelativeTorque(Vector3 torque) => angularVelocity += transform.rotation * torque * Time.deltaTime;
 	}
 
 	public class Collider : Component
