@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -93,7 +92,8 @@ public class GameTests
 	[Fact]
 	public void HighScoresShowLocalBestsAndTheFirstTenOnlineRows()
 	{
-		var rows = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/hiscores.txt"));
+		var file = Path.Combine(AppContext.BaseDirectory, "../../../../stubs/hiscores.txt");
+		var rows = File.ReadAllLines(file).Where(r => !r.StartsWith("#")).ToArray();
 		var listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
 		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -104,7 +104,7 @@ public class GameTests
 		Task.Run(() =>
 		{
 			var context = server.GetContext();
-			context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(string.Join("\n", rows)));
+			context.Response.OutputStream.Write(File.ReadAllBytes(file));
 			context.Response.Close();
 		});
 		Environment.SetEnvironmentVariable("SCORE_URL", $"http://127.0.0.1:{port}/hiscores.txt");
