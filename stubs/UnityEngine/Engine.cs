@@ -89,7 +89,7 @@ namespace UnityEngine
 		static void Each(string message)
 		{
 			foreach (var b in Live().Where(b => b.started).ToArray())
-				if (!b.gameObject.destroyed) Send(b, message);
+				Send(b, message);
 		}
 
 		/// <summary>Calls a message by name, public or not; one that returns IEnumerator runs as a coroutine.</summary>

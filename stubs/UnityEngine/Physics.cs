@@ -76,12 +76,14 @@ namespace UnityEngine
 				if (turn > 0) rb.transform.rotation = Quaternion.AngleAxis(turn, rb.angularVelocity) * rb.transform.rotation;
 			}
 			var colliders = scene.Select(g => g.GetComponent<Collider>()).Where(c => c != null).ToArray();
+			var bounds = colliders.Select(c => c.bounds).ToArray();
+			var moving = colliders.Select(c => c.rigidbody != null).ToArray();
 			var touching = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Length; i++)
 				for (int j = i + 1; j < colliders.Length; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if ((a.rigidbody == null && b.rigidbody == null) || !a.bounds.Intersects(b.bounds)) continue;
+					if ((!moving[i] && !moving[j]) || !bounds[i].Intersects(bounds[j])) continue;
 					touching.Add((a, b));
 					if (contacts.Contains((a, b))) continue;
 					a.gameObject.SendMessage("OnCollisionEnter", new Collision { transform = b.transform });
