@@ -230,6 +230,8 @@ else if (lives < 1 && !gameOver) {
 		StartCoroutine(Pull());
 		levelup = false;
 		StartCoroutine(CanShoot());
+		// One pull however many fingers rest on the button.
+		break;
 		}
 	}
 	}

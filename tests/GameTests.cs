@@ -199,6 +199,11 @@ public class GameTests
 		Shoot(Clay());
 		Assert.Equal(2, arcade.level);
 		Do("click Pull");
+		// At the next level, two fingers resting on Pull in one step launch one clay, not one a finger.
+		round.countDown = 0;
+		WaitFor(() => arcade.level == 3 && !Engine.objects.Any(g => g.name == "clay(Clone)"));
+		Do("touch 400 405", "fire", "release");
+		Assert.Single(Engine.objects, g => g.name == "clay(Clone)");
 		round.lives = 1;
 		WaitFor(() => GUI.drawn.Contains("Button: Restart"));
 		Assert.Contains("Label: Your score 2", GUI.drawn);
