@@ -138,14 +138,16 @@ public class skeetScript : MonoBehaviour {
 			Rect pullRect = new Rect((Screen.width*0.5f)-50 ,50,100,50);
 			if(GUI.Button(pullRect,"pull"))	
 				StartCoroutine(Pull());
-			// With more than one finger down, touches are also tested against the button. Screen y
-			// is flipped to match GUI coordinates.
+			// With more than one finger down, touches are also tested against the button, and the
+			// first one on it pulls. Screen y is flipped to match GUI coordinates.
 			if(Input.touchCount > 1) {
 				for(int i = 0;i < Input.touchCount;i++) {
 					Vector2 pos = Input.GetTouch(i).position;
 					pos.y = Screen.height - pos.y;
-					if(pullRect.Contains(pos))
+					if(pullRect.Contains(pos)) {
 						StartCoroutine(Pull());
+						break;
+					}
 				}
 			}
 			
