@@ -73,7 +73,7 @@ public class practice : MonoBehaviour {
 		gameOverWait = false;
 		nextClay = false;
 		reloading = false;
-		countDown = 60;
+		countDown = 30;
 		totalClays = 0;
 		// Start resets every static flag, because statics keep their values across scene reloads
 		// such as Restart.
