@@ -176,44 +176,42 @@ public class mainMenu : MonoBehaviour
                 // 0. An offset between 200 and 400 slides forward toward 400.
                 if (!(scrollPos.x >= groupWidth * 0.5f) && !(scrollPos.x <= 1))
                 {
-                    // The steps are not clamped, so a frame can overshoot the exact boundary. The
-                    // next frame's bands then pull the offset back, and it may never land exactly
-                    // on a boundary value.
-                    scrollPos.x -= 250 * Time.deltaTime;
+                    // Each step stops on the card's boundary, so the offset lands on it exactly.
+                    scrollPos.x = Mathf.MoveTowards(scrollPos.x, 0, 250 * Time.deltaTime);
 
                     miniGame = 0;
                 }
                 if (!(scrollPos.x <= groupWidth * 0.5f) && !(scrollPos.x >= groupWidth))
                 {
-                    scrollPos.x += 250 * Time.deltaTime;
+                    scrollPos.x = Mathf.MoveTowards(scrollPos.x, groupWidth, 250 * Time.deltaTime);
 
                     miniGame = 1;
                 }
 
                 if (!(scrollPos.x <= groupWidth) && !(scrollPos.x >= groupWidth * 1.5f))
                 {
-                    scrollPos.x -= 250 * Time.deltaTime;
+                    scrollPos.x = Mathf.MoveTowards(scrollPos.x, groupWidth, 250 * Time.deltaTime);
 
                     miniGame = 1;
                 }
 
                 if (!(scrollPos.x <= groupWidth * 1.5f) && !(scrollPos.x >= groupWidth * 2))
                 {
-                    scrollPos.x += 250 * Time.deltaTime;
+                    scrollPos.x = Mathf.MoveTowards(scrollPos.x, groupWidth * 2, 250 * Time.deltaTime);
 
                     miniGame = 2;
                 }
 
                 if (!(scrollPos.x <= groupWidth * 2) && !(scrollPos.x >= groupWidth * 2.5f))
                 {
-                    scrollPos.x -= 250 * Time.deltaTime;
+                    scrollPos.x = Mathf.MoveTowards(scrollPos.x, groupWidth * 2, 250 * Time.deltaTime);
 
                     miniGame = 2;
                 }
 
                 if (!(scrollPos.x <= groupWidth * 2.5f) && !(scrollPos.x >= groupWidth * 3))
                 {
-                    scrollPos.x += 250 * Time.deltaTime;
+                    scrollPos.x = Mathf.MoveTowards(scrollPos.x, groupWidth * 3, 250 * Time.deltaTime);
 
                     miniGame = 3;
                 }
