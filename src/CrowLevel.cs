@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -133,8 +132,8 @@ public class CrowLevel : MonoBehaviour
 			//Black background
 			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty);
 			GUILayout.BeginArea(new Rect(Screen.width * 0.3f, Screen.height * 0.2f, Screen.width * 0.4f, Screen.height * 0.6f));
-			GUILayout.Label(RuntimeServices.op_Addition(RuntimeServices.op_Addition("You Got ", score), " Birds"));
-			GUILayout.Label(RuntimeServices.op_Addition("Previous Best ", highScore));
+			GUILayout.Label("You Got " + score + " Birds");
+			GUILayout.Label("Previous Best " + highScore);
 			if (GUILayout.Button("Main Menu"))
 			{
 				Application.LoadLevel(0);
