@@ -26,7 +26,7 @@ public class CrowLevel : MonoBehaviour
 		gameOver = false;
 		startMenu = true;
 		// Picked once per level load with even odds.
-		flyRight = ((UnityEngine.Random.value < 0.5f) ? false : true);
+		flyRight = UnityEngine.Random.value >= 0.5f;
 	}
 
 	public virtual void Start()
@@ -78,8 +78,7 @@ public class CrowLevel : MonoBehaviour
 
 	public virtual void Hit()
 	{
-		// checked throws on overflow instead of wrapping.
-		score = checked(score + 1);
+		score++;
 	}
 
 	public virtual IEnumerator Timer()
@@ -87,8 +86,7 @@ public class CrowLevel : MonoBehaviour
 		yield return new WaitForSeconds(8);
 		gameOver = true;
 		aim.canShoot = false;
-		var topScore = "crow";
-		if (PlayerPrefs.HasKey(topScore))
+		if (PlayerPrefs.HasKey("crow"))
 		{
 			// highScore holds the stored best from before this round, so the game-over screen
 			// shows the previous record; with no key saved it stays 0.
