@@ -55,9 +55,9 @@ public class CrowLevel : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Ammo drops below the clip size of 8 set in Start only after the first shot, so the timer
-		// starts then, and only once; this literal must match clipSize.
-		if (start && ammoScript.ammo < 8)
+		// Ammo drops below the clip size set in Start only after the first shot, so the timer
+		// starts then, and only once.
+		if (start && ammoScript.ammo < ammoScript.clipSize)
 		{
 			start = false;
 			StartCoroutine(Timer());

@@ -11,7 +11,7 @@ public bool forward;
 private int turnSpeed = 100;
 
 private float yVelocity;
-private float asd;
+private float height;
 private float randomJump;
 private float targetHeight;
 
@@ -50,9 +50,9 @@ randomJump = Random.Range(1, 5);
 
 public void Update () {
 if(!dead){
-	// A crow takes off when the player aims upward or after any shot has been fired, since a full
-	// clip holds 8.
-	if(!fly && Input.GetAxis("Vertical") > 0.2f || !fly && ammoScript.ammo < 8) {
+	// A crow takes off when the player aims upward or after any shot has been fired, since the gun
+	// is then no longer full.
+	if(!fly && Input.GetAxis("Vertical") > 0.2f || !fly && ammoScript.ammo < ammoScript.clipSize) {
 		fly = true;
 		StartCoroutine(StartFly());
 	}
@@ -60,9 +60,9 @@ if(!dead){
 		
 		
 		// Eases the crow up to its target height, with randomJump setting how long that takes.
-		asd = Mathf.SmoothDamp(transform.position.y, targetHeight, ref yVelocity, randomJump);
+		height = Mathf.SmoothDamp(transform.position.y, targetHeight, ref yVelocity, randomJump);
 
-		transform.position = new Vector3(transform.position.x, asd, transform.position.z);
+		transform.position = new Vector3(transform.position.x, height, transform.position.z);
 	}
 	if (fly && forward)
 		Fly();
