@@ -258,9 +258,9 @@ public class mainMenu : MonoBehaviour
         startTime = Time.time;
         while (bgPos > target)
         {
-            var a = bgPos = Mathf.MoveTowards(backGround.transform.localPosition.y, target, 1 * Time.deltaTime);
+            bgPos = Mathf.MoveTowards(backGround.transform.localPosition.y, target, 1 * Time.deltaTime);
             var temp = backGround.transform.localPosition;
-            temp.y = a;
+            temp.y = bgPos;
             backGround.transform.localPosition = temp;
             yield return null;
         }
@@ -276,9 +276,9 @@ public class mainMenu : MonoBehaviour
 
         while (bgPos < target)
         {
-            var a = bgPos = Mathf.MoveTowards(backGround.transform.localPosition.y, target, 1 * Time.deltaTime);
+            bgPos = Mathf.MoveTowards(backGround.transform.localPosition.y, target, 1 * Time.deltaTime);
             var temp = backGround.transform.localPosition;
-            temp.y = a;
+            temp.y = bgPos;
             backGround.transform.localPosition = temp;
             yield return null;
         }
@@ -404,7 +404,7 @@ public class mainMenu : MonoBehaviour
         #region HIGH SCORES
         if (e_page == Menu.HIGHSCORE)
         {
-            GUI.Box(new Rect(groupWidth * .5f, offsetY * 2.5f, groupWidth, offsetY * 5.5f), string.Empty); ;
+            GUI.Box(new Rect(groupWidth * .5f, offsetY * 2.5f, groupWidth, offsetY * 5.5f), string.Empty);
             toolbarInt = GUI.Toolbar(new Rect(menuRect.x, menuRect.y, groupWidth, offsetY), toolbarInt, toolbarStrings);
 
             switch (toolbarInt)
