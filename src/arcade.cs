@@ -166,7 +166,7 @@ public void levelUp() {
 	else if (level > 5) {
 		countDown = level * 4;
 		aim.accuracy = 0.2f;
-		ammoScript.clips = level * 1 - 1;
+		ammoScript.clips = level - 1;
 	}
 	else {
 		countDown = 10;
